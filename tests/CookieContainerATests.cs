@@ -47,5 +47,6 @@ public class CookieContainerATests
 
         Assert.True(CookieContainerA.InternetSetCookie("http://example.com/", "sid", "42"));
         Assert.Contains("http://example.com/ sid=42", File.ReadAllText(file));
+        File.Delete(file);
     }
 }
