@@ -25,6 +25,11 @@ public class CookieContainerATests
         Assert.Equal("42", container.GetCookie(Www)["sid"].Value);
         Assert.Equal("42", container.GetCookie(new Uri("http://example.com/"))["sid"].Value);
         Assert.Equal(1, container.Count);
+
+        var hostOnly = new CookieContainerA();
+        hostOnly.AddCookie(new Uri("http://example.com/"), new Cookie("a", "1"));
+        hostOnly.AddCookie(Www, new Cookie("sid", "42", "/", ".example.com"));
+        Assert.Equal("1", hostOnly.GetCookie(new Uri("http://example.com/"))["a"].Value);
     }
 
     [Fact]
