@@ -37,12 +37,13 @@ namespace CydeRel
             foreach (string keyObj in al)
             {
                 string key = (string)keyObj;
-                if (key[0] == '.' && !m_domainTable.ContainsKey(key.Remove(0, 1)))
+                if (key[0] == '.')
                 {
                     string newKey = key.Remove(0, 1);
                     // Maps the domain without its leading dot to the same entry, so ".example.com"
                     // cookies are also found under "example.com"; a domain with its own entry keeps it.
-                    m_domainTable[newKey] = m_domainTable[keyObj];
+                    if (!m_domainTable.ContainsKey(newKey))
+                        m_domainTable[newKey] = m_domainTable[keyObj];
                 }
             }
         }
