@@ -16,11 +16,11 @@ namespace CydeRel
         /// InternetSetCookie API
         /// </summary>
         /// <param name="lpszUrlName">string</param>
-        /// <param name="lbszCookieName">string</param>
+        /// <param name="lpszCookieName">string</param>
         /// <param name="lpszCookieData">string</param>
         /// <returns></returns>
         [DllImport("wininet.dll", SetLastError = true,CharSet=CharSet.Auto)]
-        public static extern bool InternetSetCookie(String lpszUrlName, String lbszCookieName, string lpszCookieData);
+        public static extern bool InternetSetCookie(String lpszUrlName, String lpszCookieName, string lpszCookieData);
 
         ///<summary>
         ///设置Cookie的  domain bug
