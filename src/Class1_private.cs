@@ -34,16 +34,15 @@ namespace CydeRel
             // The keys are copied first because the loop writes to the table, and changing a
             // Hashtable while enumerating its own keys would throw.
             ArrayList al = new ArrayList(m_domainTable.Keys);
-            foreach (string keyObj in al)
+            foreach (string key in al)
             {
-                string key = (string)keyObj;
                 if (key[0] == '.')
                 {
                     string newKey = key.Remove(0, 1);
                     // Maps the domain without its leading dot to the same entry, so ".example.com"
                     // cookies are also found under "example.com"; a domain with its own entry keeps it.
                     if (!m_domainTable.ContainsKey(newKey))
-                        m_domainTable[newKey] = m_domainTable[keyObj];
+                        m_domainTable[newKey] = m_domainTable[key];
                 }
             }
         }
