@@ -27,10 +27,9 @@ namespace CydeRel
         ///</summary>
         private void BugFix_CookieDomain()
         {
-            Type t = typeof(CookieContainer);
             // Reads the private field m_domainTable of CookieContainer through reflection, so this
             // depends on that internal name; if the field is absent the call throws.
-            Hashtable m_domainTable = (Hashtable)t.InvokeMember("m_domainTable", BindingFlags.NonPublic | BindingFlags.GetField | BindingFlags.Instance, null, this, new object[] { });
+            Hashtable m_domainTable = (Hashtable)typeof(CookieContainer).InvokeMember("m_domainTable", BindingFlags.NonPublic | BindingFlags.GetField | BindingFlags.Instance, null, this, new object[] { });
             // The keys are copied first because the loop writes to the table, and changing a
             // Hashtable while enumerating its own keys would throw.
             ArrayList al = new ArrayList(m_domainTable.Keys);
